@@ -10,7 +10,7 @@ using System.Collections;
 
 public class BonePartsPicker: MonoBehaviour 
 {
-	public BoneCureScene BoneCureScene_Objects;
+	public RibsJoiningScene BoneCureScene_Objects;
 
 	private Vector3 screenPoint;
 	private Vector3 offset;

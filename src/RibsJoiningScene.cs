@@ -29,6 +29,16 @@ public class RibsJoiningScene : MonoBehaviour
   
     #endregion
 
+    /// <summary>
+    /// The bone picker is the last tool: when it leaves, the reward and Next button show.
+    /// </summary>
+    public void callShowNextTool()
+    {
+        SoundEffectHelper.Instance.ToolCompletionSound();
+        Balloons.SetActive(true);
+        nextButton.SetActive(true);
+    }
+
     #region Next Previous Buttons
     public void NextScene()
     {
