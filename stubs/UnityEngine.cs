@@ -392,13 +392,17 @@ namespace UnityEngine
         /// <summary>A press and release on the same point, a frame apart.</summary>
         public static void Click(float x, float y) { Press(x, y); Frame(); Release(); Frame(); }
 
-        /// <summary>Presses at one point, moves to the other a tenth of a unit a frame, and releases.</summary>
-        public static void Drag(float x0, float y0, float x1, float y1)
+        /// <summary>Presses at the first point (x, y), moves through the others a tenth of a unit a frame, and releases.</summary>
+        public static void Drag(params float[] path)
         {
-            Press(x0, y0);
+            Press(path[0], path[1]);
             Frame();
-            int steps = Math.Max(1, (int)Math.Ceiling(new Vector3(x1 - x0, y1 - y0).magnitude / 0.1f));
-            for (int i = 1; i <= steps; i++) { Move(x0 + (x1 - x0) * i / steps, y0 + (y1 - y0) * i / steps); Frame(); }
+            for (int p = 2; p + 1 < path.Length; p += 2)
+            {
+                float x0 = Input.mousePosition.x, y0 = Input.mousePosition.y, x1 = path[p], y1 = path[p + 1];
+                int steps = Math.Max(1, (int)Math.Ceiling(new Vector3(x1 - x0, y1 - y0).magnitude / 0.1f));
+                for (int i = 1; i <= steps; i++) { Move(x0 + (x1 - x0) * i / steps, y0 + (y1 - y0) * i / steps); Frame(); }
+            }
             Release();
             Frame();
         }
