@@ -46,7 +46,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name = "GameObject")
         {
@@ -155,7 +154,6 @@ namespace UnityEngine
             }
         }
         public Transform root { get { return parent == null ? this : parent.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         // World values: the parent's position plus localPosition, the scales multiplied, the
@@ -190,7 +188,6 @@ namespace UnityEngine
             float m = d.magnitude;
             return m <= maxDistanceDelta || m == 0f ? target : current + d * (maxDistanceDelta / m);
         }
-        public override string ToString() { return "(" + x.ToString("0.###") + ", " + y.ToString("0.###") + ", " + z.ToString("0.###") + ")"; }
     }
 
     // Turns about z only, which is all the game does.
@@ -344,7 +341,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour b in Scripts().Where(b => !b.awoken).ToList())
             {
-                if (b.destroyed || b.awoken) continue;
+                if (b.destroyed) continue;
                 b.awoken = true;
                 Call(b, "Awake");
                 if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");

@@ -5,24 +5,6 @@ using static Scenes;
 
 public class BackStageTests
 {
-    static GameObject At(string name, float x, float y, float z, GameObject parent = null, bool active = true)
-    {
-        GameObject go = Obj(name, x, y, parent, active);
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    /// <summary>A tray tool of the back stages: a mesh, an Animator, and a hidden child for its picked look.</summary>
-    static GameObject TrayTool(string name, float y, float z, out GameObject picked)
-    {
-        GameObject tool = At(name, 0, y, z);
-        tool.AddComponent<BoxCollider>();
-        tool.AddComponent<MeshRenderer>();
-        tool.AddComponent<Animator>();
-        picked = At(name + "AfterPick", 0, y, z, tool, false);
-        return tool;
-    }
-
     [Fact]
     public void XrayNextRaisesTheSavedStageToSixAndKeepsAHigherOne()
     {
@@ -146,17 +128,9 @@ public class BackStageTests
         tongs.Tray = Obj("Tray", 0, -8);
         tongs.FusionBone = Obj("FusionBone", 0, 8);
         tongs.Toolparticle = Obj("TongsParticle", active: false);
-        DragPin pin = Add<DragPin>(TrayTool("Pin", -8, 1, out GameObject pinPicked));
+        DragPin pin = Pin(s.pointer, wound);
         s.Pin = pin.gameObject;
-        pinPicked.AddComponent<Animator>().enabled = false;
-        pin.PinAfterPick = pinPicked;
-        pin.Pointer = s.pointer;
-        pin.WoundPart = wound;
-        pin.WoundAnim = Obj("PinWoundAnim", active: false);
-        pin.WoundAnim.AddComponent<Animator>().enabled = false;
-        pin.WoundStitchAnim = Obj("WoundStitchAnim", active: false);
-        pin.ToolParticle = Obj("PinParticle");
-        pin.Skin = Obj("Skin", active: false);
+        GameObject pinPicked = pin.PinAfterPick;
         DragBandage bandage = Add<DragBandage>(TrayTool("Bandage", -8, 1.5f, out GameObject bandagePicked));
         pin.Bandage = bandage.gameObject;
         bandage.BandageAfterPick = bandagePicked;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -35,5 +36,39 @@ static class Scene
         Engine.Run(0.5f);
         Near(from.x, tool.transform.position.x);
         Near(from.y, tool.transform.position.y);
+    }
+
+    public static GameObject At(string name, float x, float y, float z, GameObject parent = null, bool active = true)
+    {
+        GameObject go = Obj(name, x, y, parent, active);
+        go.transform.position = new Vector3(x, y, z);
+        return go;
+    }
+
+    /// <summary>A tray tool of the back stages: a mesh, an Animator, and a hidden child for its picked look.</summary>
+    public static GameObject TrayTool(string name, float y, float z, out GameObject picked)
+    {
+        GameObject tool = At(name, 0, y, z);
+        tool.AddComponent<BoxCollider>();
+        tool.AddComponent<MeshRenderer>();
+        tool.AddComponent<Animator>();
+        picked = At(name + "AfterPick", 0, y, z, tool, false);
+        return tool;
+    }
+
+    /// <summary>The pin of the backbone and stitching stages, resting on the tray behind the others.</summary>
+    public static DragPin Pin(GameObject pointer, GameObject wound)
+    {
+        DragPin pin = Add<DragPin>(TrayTool("Pin", -8, 1, out GameObject picked));
+        picked.AddComponent<Animator>().enabled = false;
+        pin.PinAfterPick = picked;
+        pin.Pointer = pointer;
+        pin.WoundPart = wound;
+        pin.WoundAnim = Obj("PinWoundAnim", active: false);
+        pin.WoundAnim.AddComponent<Animator>().enabled = false;
+        pin.WoundStitchAnim = Obj("WoundStitchAnim", active: false);
+        pin.ToolParticle = Obj("PinParticle");
+        pin.Skin = Obj("Skin", active: false);
+        return pin;
     }
 }
