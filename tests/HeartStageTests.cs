@@ -249,6 +249,9 @@ public class HeartStageTests
         Drag(s.Scissor, s.VeinPointers);
         Assert.True(s.wires.activeSelf);
         Assert.False(s.gpTools[1].activeSelf);
+        bool shown = s.Scissor.GetComponent<MeshRenderer>().enabled;
+        Engine.Run(1.6f);
+        Assert.Equal(shown, s.Scissor.GetComponent<MeshRenderer>().enabled);
 
         Drag(s.purpleWire, s.purpleVPointer);
         Drag(s.greenWire, s.greenVPointer);
@@ -260,6 +263,7 @@ public class HeartStageTests
         Assert.True(s.current.activeSelf);
         Engine.Run(1f);
         Assert.True(s.gpTools[3].activeSelf);
+        Assert.True(s.gpTools[2].activeSelf);
 
         Drag(s.newHeart, s.brownVPointer);
         Assert.False(s.IceBox.activeSelf);
