@@ -211,6 +211,9 @@ public class LaterStageTests
         Click(second.NextButton);
         Assert.Equal(11, PlayerPrefs.GetInt("GameLevel"));
         Assert.Equal(10, GameManager.Instance.LevelId);
+        Application.loadedLevelName = "";
+        main.BackButton();
+        Assert.Equal("LevelSelection", Application.loadedLevelName);
     }
 
     [Fact]
@@ -366,6 +369,8 @@ public class LaterStageTests
         Assert.True(b.FinalScene.activeSelf);
         Assert.True(b.BalloonParticles.activeSelf);
         Assert.False(bandage.activeSelf);
+        s.onbackbuttonclick();
+        Assert.Equal("LevelSelection", Application.loadedLevelName);
         s.onnextbuttonclick();
         Assert.Equal("SmilyFace", Application.loadedLevelName);
     }
