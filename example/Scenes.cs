@@ -77,7 +77,9 @@ public static class Scenes
     {
         GameObject helper = Obj("SoundEffectHelper");
         helper.AddComponent<SoundEffectHelper>().ToolSound = new AudioClip { name = "tool" };
-        return helper.AddComponent<AudioSource>();
+        AudioSource source = helper.AddComponent<AudioSource>();
+        source.playOnAwake = false;
+        return source;
     }
 
     public static (MainMenu menu, DropDownThenAnnimate intro) BuildMenu()

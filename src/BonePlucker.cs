@@ -152,11 +152,6 @@ public class BonePlucker : MonoBehaviour
 					iTween.ScaleTo (gameObject, iTween.Hash ("x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 					iTween.RotateTo (gameObject, iTween.Hash ("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 					gameObject.transform.position = new Vector3 (0.18f, -4.13f);
-					
-					// BonePoint3 is switched on here before fragment three is picked up; the
-					// pickup block below enables it again.
-					BonePoint3.SetActive (true);
-					BonePoint3.GetComponent<BoxCollider> ().enabled = true;
 			
 				NewBone3.GetComponent<BoxCollider> ().enabled = true;
 				NewBone3.transform.GetChild(0).gameObject.SetActive(true);

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Drag tool: a press sends targetFunctionOnClick to targetObject. Dragged until its collider first
-/// touches collisionObject's, it sets isDragging, which stops the drag, and sends targetFunction.
-/// Let go before that, it goes back to where the press began.
+/// touches collisionObject's, it sets isDragging, which stops the drag and later presses, and sends
+/// targetFunction. Let go before that, it goes back to where the press began.
 /// </summary>
 [RequireComponent(typeof(BoxCollider))]
 public class DragAndColide : MonoBehaviour
@@ -16,6 +16,9 @@ public class DragAndColide : MonoBehaviour
 
     void OnMouseDown()
     {
+        // A tool on its target ignores presses, as DragClamp and DragPin do.
+        if (isDragging)
+            return;
         startPosition = gameObject.transform.position;
         // A tool with no press handler leaves targetFunctionOnClick empty.
         if (!string.IsNullOrEmpty(targetFunctionOnClick))

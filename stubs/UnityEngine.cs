@@ -74,11 +74,11 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeSelf) return;
-            List<MonoBehaviour> before = Engine.Running(this);
+            List<Behaviour> before = Engine.Running(this);
             activeSelf = value;
-            List<MonoBehaviour> after = Engine.Running(this);
-            foreach (MonoBehaviour b in before.Except(after)) Engine.Call(b, "OnDisable");
-            foreach (MonoBehaviour b in after.Except(before)) Engine.Call(b, "OnEnable");
+            List<Behaviour> after = Engine.Running(this);
+            foreach (Behaviour b in before.Except(after)) Engine.Call(b, "OnDisable");
+            foreach (Behaviour b in after.Except(before)) Engine.Call(b, "OnEnable");
         }
 
         public void SetActiveRecursively(bool state)
@@ -108,6 +108,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool isEnabled = true;
+        internal bool awoken;
         public bool enabled
         {
             get { return isEnabled; }
@@ -115,14 +116,14 @@ namespace UnityEngine
             {
                 if (value == isEnabled) return;
                 isEnabled = value;
-                if (this is MonoBehaviour b && b.awoken && gameObject.activeInHierarchy) Engine.Call(b, value ? "OnEnable" : "OnDisable");
+                if (awoken && gameObject.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool started;
 
         public void StartCoroutine(IEnumerator routine) { Engine.Resume(new Engine.Routine { owner = this, steps = routine }); }
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time }); }
@@ -242,6 +243,11 @@ namespace UnityEngine
         public int timesPlayed;
         public void Play() { isPlaying = true; timesPlayed++; }
         public void Stop() { isPlaying = false; }
+
+        // As in the engine: enabled on an active object, at scene start too, a play-on-awake source
+        // plays its clip, if it has one; disabled or made inactive, it stops.
+        void OnEnable() { if (playOnAwake && clip != null) Play(); }
+        void OnDisable() { Stop(); }
     }
 
     public class Animator : Behaviour
@@ -339,17 +345,17 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Scripts().Where(b => !b.awoken).ToList())
+            foreach (Behaviour b in Active<Behaviour>().Where(b => !b.awoken).ToList())
             {
                 if (b.destroyed) continue;
                 b.awoken = true;
                 Call(b, "Awake");
                 if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");
             }
-            foreach (MonoBehaviour b in Scripts().Where(b => !b.started).ToList())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => !b.started).ToList())
                 if (!b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
             if (pressed != null && pressed.activeInHierarchy) Mouse(pressed, "OnMouseDrag");
-            foreach (MonoBehaviour b in Scripts().Where(b => b.started).ToList())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => b.started).ToList())
                 if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update");
             Tick?.Invoke();
             foreach (Invocation c in invokes.Where(c => c.due <= Time.time + 1e-4f).ToList())
@@ -430,14 +436,14 @@ namespace UnityEngine
             if (pressed == go) pressed = null;
         }
 
-        static IEnumerable<MonoBehaviour> Scripts()
+        static IEnumerable<T> Active<T>()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
         }
 
-        internal static List<MonoBehaviour> Running(GameObject root)
+        internal static List<Behaviour> Running(GameObject root)
         {
-            return Descendants(root).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awoken && b.enabled).ToList();
+            return Descendants(root).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.awoken && b.enabled).ToList();
         }
 
         static IEnumerable<GameObject> Descendants(GameObject go)
@@ -452,7 +458,7 @@ namespace UnityEngine
         }
 
         // Finds a message by name, public or private, as the engine does.
-        internal static bool Call(MonoBehaviour b, string methodName)
+        internal static bool Call(Behaviour b, string methodName)
         {
             MethodInfo m = null;
             for (Type t = b.GetType(); m == null && t != null; t = t.BaseType)
@@ -461,7 +467,7 @@ namespace UnityEngine
             object result;
             try { result = m.Invoke(b, null); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-            if (result is IEnumerator routine) b.StartCoroutine(routine);
+            if (result is IEnumerator routine) ((MonoBehaviour)b).StartCoroutine(routine);
             return true;
         }
 

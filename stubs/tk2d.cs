@@ -31,7 +31,8 @@ public class tk2dButton : MonoBehaviour
 
     void OnMouseUp()
     {
-        if (targetObject != null)
+        Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if (targetObject != null && GetComponent<BoxCollider>().bounds.Contains(point.x, point.y))
             targetObject.SendMessage(messageName);
     }
 }

@@ -10,11 +10,18 @@ public class BackStageTests
     {
         Clean();
         BackBoneXray xray = Add<BackBoneXray>(Obj("BackBoneXray"));
+        GameObject next = Button("Next", 3, 3, xray.gameObject, "onnextbuttonclick");
         Engine.Frame();
         Assert.True(GameManager.Instance.isScene);
         Assert.Contains("BackBone Xray Scene", Log.ToString());
         GameManager.Instance.ToolCounter = 3;
-        xray.onnextbuttonclick();
+        Engine.Press(3, 3);
+        Engine.Frame();
+        Engine.Move(3, 1);
+        Engine.Release();
+        Assert.Equal(0, PlayerPrefs.GetInt("GameLevel"));
+        Assert.Equal("", Application.loadedLevelName);
+        Click(next);
         Assert.Equal(6, PlayerPrefs.GetInt("GameLevel"));
         Assert.Equal(5, GameManager.Instance.LevelId);
         Assert.Equal(0, GameManager.Instance.ToolCounter);
@@ -41,7 +48,7 @@ public class BackStageTests
         s.Injection = Box("Injection", 0, -3.92f, colliderOn: false);
         s.Injection.transform.localScale = new Vector3(0.7f, 0.7f, 1);
         s.Injection.AddComponent<Animator>().enabled = false;
-        s.Injection.AddComponent<AudioSource>().enabled = false;
+        AudioSource injectionSound = Voice(s.Injection, false);
         InjectionDrag drag = Add<InjectionDrag>(s.Injection);
         Obj("Body", 0, -3.92f, s.Injection);
         Obj("Liquid", 0, -3.92f, s.Injection);
@@ -76,12 +83,13 @@ public class BackStageTests
         Engine.Release();
         Near(-0.95f, s.Injection.transform.position.x);
         Near(-3.14f, s.Injection.transform.position.y);
-        Assert.True(s.Injection.GetComponent<AudioSource>().enabled);
+        Assert.True(injectionSound.isPlaying);
         Engine.Run(0.9f);
         Assert.True(s.Injection.activeSelf);
         Engine.Run(0.2f);
         Near(0.43f, plunger.transform.localPosition.y);
         Assert.False(s.Injection.activeSelf);
+        Assert.False(injectionSound.isPlaying);
         Assert.True(drag.NextButton.activeSelf);
         Assert.True(drag.BalloonParticles.activeSelf);
         Assert.True(toolSound.isPlaying);

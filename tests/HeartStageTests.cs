@@ -86,7 +86,7 @@ public class HeartStageTests
         s.ToolParticle = Obj("ToolParticle", active: false);
         s.markerPointer = Box("MarkerPointer", 0, 1, active: false);
         s.markerLine = Obj("MarkerLine", 0, 1, active: false);
-        s.markerLine.AddComponent<AudioSource>().Play();
+        AudioSource lineSound = Voice(s.markerLine);
         s.marker = Tool("Marker", 3, -3, s.gpTools[0], scene, "MarkerBtnPressed", s.markerPointer, "MarkerCollidedWithPointer").gameObject;
         Mover(s.marker, 1, 1, 8);
         s.scalpelPointers = Obj("ScalpelPointers", active: false);
@@ -125,8 +125,12 @@ public class HeartStageTests
         Drag(s.marker, s.markerPointer);
         Assert.True(s.markerLine.activeSelf);
         Assert.False(s.markerPointer.activeSelf);
-        Engine.Run(4.2f);
-        Assert.False(s.markerLine.GetComponent<AudioSource>().isPlaying);
+        Engine.Run(0.2f);
+        Assert.True(lineSound.isPlaying);
+        Click(s.marker);
+        Assert.False(s.markerPointer.activeSelf);
+        Engine.Run(4f);
+        Assert.False(lineSound.isPlaying);
         Assert.False(s.gpTools[1].activeSelf);
         Engine.Run(1f);
         Assert.True(s.gpTools[1].activeSelf);
@@ -213,7 +217,7 @@ public class HeartStageTests
         Mover(s.gpTools[2], -8, 0, -8).gameObject.name = "HeartTray";
         s.ScanMachine = Obj("ScanMachine", 5, 3, active: false);
         Add<moveTo>(s.ScanMachine).targetPosition = new Vector3(3, 3, 0);
-        Obj("Beep", 5, 3, s.ScanMachine).AddComponent<AudioSource>().Play();
+        AudioSource beep = Voice(Obj("Beep", 5, 3, s.ScanMachine));
         s.current = Obj("Current", active: false);
         s.newHeart = Tool("NewHeart", 3, -3, s.gpTools[3], scene, "NewHeartBtnPressed", s.brownVPointer, "NewHeartCollidedWithPointer").gameObject;
         Add<ScaleUpDown>(s.newHeart);
@@ -259,6 +263,8 @@ public class HeartStageTests
         Drag(s.brownWire, s.brownVPointer);
         Assert.Equal(4, s.brownWire.GetComponent<tk2dSprite>().SortingOrder);
         Assert.True(s.ScanMachine.activeSelf);
+        Engine.Frame();
+        Assert.True(beep.isPlaying);
         Engine.Run(1.1f);
         Assert.True(s.current.activeSelf);
         Engine.Run(1f);
@@ -268,7 +274,7 @@ public class HeartStageTests
         Drag(s.newHeart, s.brownVPointer);
         Assert.False(s.IceBox.activeSelf);
         Assert.True(s.newHeart.GetComponent<Animator>().enabled);
-        Assert.False(s.ScanMachine.transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
+        Assert.False(beep.isPlaying);
         Engine.Run(1.1f);
         Assert.True(s.gpTools[4].activeSelf);
 

@@ -102,7 +102,7 @@ public class LaterStageTests
         Clean();
         AudioSource toolSound = Sounds();
         GameObject cleaner = Box("Cleaner", 2.22f, -7.87f);
-        cleaner.AddComponent<AudioSource>().enabled = false;
+        AudioSource cleanerSound = Voice(cleaner, false);
         CleanerScript c = Add<CleanerScript>(cleaner);
         c.StarParticles = Obj("Stars");
         c.DirtPointer = Obj("DirtPointer", active: false);
@@ -128,11 +128,12 @@ public class LaterStageTests
         for (int i = 0; i < 4; i++)
         {
             Drag(cleaner, dirt[i]);
-            Assert.True(cleaner.GetComponent<AudioSource>().enabled);
+            Assert.True(cleanerSound.isPlaying);
             Engine.Run(1.5f);
             Assert.InRange(dirt[i].transform.localScale.x, 0.05f, 0.45f);
             Engine.Run(1.6f);
             Assert.False(dirt[i].activeSelf);
+            Assert.False(cleanerSound.isPlaying);
             if (i == 3) break;
             Assert.True(dirt[i + 1].GetComponent<BoxCollider>().enabled);
             Near(pointerX[i], c.DirtPointer.transform.position.x);
@@ -153,7 +154,7 @@ public class LaterStageTests
         Sounds();
         OperationMain main = Add<OperationMain>(Obj("OperationMain"));
         GameObject syringe = Box("Syringe", 2, -3.92f);
-        syringe.AddComponent<AudioSource>().enabled = false;
+        AudioSource syringeSound = Voice(syringe, false);
         InjectionOperationScript injection = Add<InjectionOperationScript>(syringe);
         Obj("Body", parent: syringe);
         Obj("Liquid", parent: syringe);
@@ -164,12 +165,12 @@ public class LaterStageTests
         GameObject wound = Box("WoundAfterCut", 0.2f, 0.5f);
         GameObject opener = At("Opener", 2.2285f, -3.7023f, 1);
         opener.AddComponent<BoxCollider>();
-        opener.AddComponent<AudioSource>().enabled = false;
+        AudioSource openerSound = Voice(opener, false);
         OpenerScript first = Add<OpenerScript>(opener);
         first.OpenerPointer = Obj("OpenerPointer", active: false);
         first.WoundAfterCut = wound;
         first.Picker2 = Box("Picker2", 8, -3.5628f, active: false);
-        first.Picker2.AddComponent<AudioSource>().enabled = false;
+        AudioSource picker2Sound = Voice(first.Picker2, false);
         OpnerScript2 second = Add<OpnerScript2>(first.Picker2);
         second.OpnerPointer2 = Obj("OpnerPointer2", active: false);
         second.tk2dCam = Obj("tk2dCamera");
@@ -183,6 +184,7 @@ public class LaterStageTests
 
         Miss(syringe, -1, 2);
         Drag(syringe, injection.InjectionPoint);
+        Assert.True(syringeSound.isPlaying);
         Near(-0.01f, syringe.transform.position.x);
         Engine.Run(1.1f);
         Assert.True(injection.Scalpel.activeSelf);
@@ -191,6 +193,7 @@ public class LaterStageTests
         Near(2.27f, injection.Scalpel.transform.position.x);
 
         Drag(opener, wound);
+        Assert.True(openerSound.isPlaying);
         Near(0.21f, opener.transform.position.x);
         Near(0.538f, opener.transform.position.y);
         Assert.True(first.Picker2.activeSelf);
@@ -198,6 +201,7 @@ public class LaterStageTests
         Near(2.1362f, first.Picker2.transform.position.x);
 
         Drag(first.Picker2, wound);
+        Assert.True(picker2Sound.isPlaying);
         Assert.False(wound.GetComponent<BoxCollider>().enabled);
         Engine.Run(1.3f);
         Assert.False(wound.activeSelf);
@@ -223,13 +227,13 @@ public class LaterStageTests
         AudioSource toolSound = Sounds();
         BoneScript scene = Add<BoneScript>(Obj("BoneScript"));
         GameObject clamp = Box("Clamp", 0.18f, -4.13f);
-        clamp.AddComponent<AudioSource>().enabled = false;
+        AudioSource clampSound = Voice(clamp, false);
         for (int i = 0; i < 5; i++) Obj("Look" + i, 0.18f, -4.13f, clamp, i == 0);
         BonePlucker p = Add<BonePlucker>(clamp);
         p.StarParticles = Obj("Stars");
         p.BoneHint = Obj("BoneHint", active: false);
         p.BoneAngel = Box("BoneAngel", -2.5f, 2.5f, colliderOn: false);
-        p.BoneAngel.AddComponent<AudioSource>().enabled = false;
+        AudioSource angleSound = Voice(p.BoneAngel, false);
         p.Tray = Obj("Tray", -6, 0, active: false);
         GameObject[] fragments = new GameObject[3], points = new GameObject[3], bones = new GameObject[3];
         for (int i = 0; i < 3; i++)
@@ -264,8 +268,15 @@ public class LaterStageTests
             Assert.False(fragments[i].activeSelf);
             Assert.True(bones[i].activeSelf);
             Assert.False(points[i].activeSelf);
+            Assert.Equal(i + 1, clampSound.timesPlayed);
+            Assert.False(clampSound.isPlaying);
             Engine.Run(0.8f);
             if (i < 2) Near(-6, p.Tray.transform.position.x);
+            if (i != 1) continue;
+            Engine.Drag(0.18f, -4.13f, 1, -1);
+            Assert.False(p.Bone3.activeSelf);
+            Assert.True(fragments[2].activeSelf);
+            Engine.Run(0.8f);
         }
         Assert.False(p.Tray.activeSelf);
         Assert.True(clamp.transform.GetChild(4).gameObject.activeSelf);
@@ -273,7 +284,9 @@ public class LaterStageTests
 
         Engine.Drag(0.18f, -4.13f, -2.5f, 2.5f);
         Assert.True(p.IsDone);
+        Assert.True(angleSound.isPlaying);
         Engine.Run(1.1f);
+        Assert.False(angleSound.isPlaying);
         Near(17, p.BoneAngel.transform.rotation.eulerAngles.z);
         Assert.True(p.Baloons.activeSelf);
         Assert.False(clamp.activeSelf);
@@ -304,7 +317,7 @@ public class LaterStageTests
         s.Pin = pin.gameObject;
 
         GameObject needle = Box("Needle", 2.03f, -8);
-        needle.AddComponent<AudioSource>().enabled = false;
+        AudioSource needleSound = Voice(needle, false);
         NeedelScript n = Add<NeedelScript>(needle);
         pin.Bandage = needle;
         n.StarParticles = Obj("Stars");
@@ -313,7 +326,7 @@ public class LaterStageTests
         n.WoundS = Obj("WoundS", active: false);
         for (int i = 0; i < 7; i++) Box("Segment" + i, -1.5f, 1 - 0.5f * i, n.WoundS, i == 0, i == 0).transform.localScale = new Vector3(0.4f, 0.4f, 1);
         GameObject bandage = Box("Bandage", 8, -3.133f, active: false);
-        bandage.AddComponent<AudioSource>().enabled = false;
+        AudioSource bandageSound = Voice(bandage, false);
         BandageScript b = Add<BandageScript>(bandage);
         n.Bandage = bandage;
         b.StarParticles = Obj("BandageStars");
@@ -349,7 +362,9 @@ public class LaterStageTests
         for (int i = 0; i < 6; i++)
         {
             Drag(needle, n.WoundS.transform.GetChild(i).gameObject);
+            Assert.True(needleSound.isPlaying);
             Engine.Run(1.1f);
+            Assert.False(needleSound.isPlaying);
             Assert.False(n.WoundS.transform.GetChild(i).gameObject.activeSelf);
             Assert.True(n.WoundS.transform.GetChild(i + 1).gameObject.activeSelf);
         }
@@ -362,7 +377,9 @@ public class LaterStageTests
         {
             GameObject strip = b.Bandages.transform.GetChild(i).gameObject;
             Drag(bandage, strip);
+            Assert.True(bandageSound.isPlaying);
             Engine.Run(2.1f);
+            Assert.False(bandageSound.isPlaying);
             Assert.True(strip.transform.localScale.y > 0.9f);
             if (i < 4) Assert.True(b.Bandages.transform.GetChild(i + 1).GetComponent<BoxCollider>().enabled);
         }

@@ -38,6 +38,15 @@ static class Scene
         Near(from.y, tool.transform.position.y);
     }
 
+    /// <summary>A source with its clip, playing on awake as a scene's does; a tool's own starts disabled.</summary>
+    public static AudioSource Voice(GameObject go, bool enabled = true)
+    {
+        AudioSource source = go.AddComponent<AudioSource>();
+        source.clip = new AudioClip();
+        source.enabled = enabled;
+        return source;
+    }
+
     public static GameObject At(string name, float x, float y, float z, GameObject parent = null, bool active = true)
     {
         GameObject go = Obj(name, x, y, parent, active);
