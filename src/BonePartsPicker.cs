@@ -55,8 +55,8 @@ public class BonePartsPicker: MonoBehaviour
 		// a plane at zero depth from the main camera.
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
 
-		// Pauses the idle scale pulse while held; OnMouseUp resumes it only when nothing was
-		// picked.
+		// Pauses the idle scale pulse while held; OnMouseUp resumes it only when no bone is
+		// held.
 		iTween.Pause(gameObject, "ScaleTo");
 
 		if (changeToolFlag)
@@ -73,7 +73,7 @@ public class BonePartsPicker: MonoBehaviour
 
 		if(rotateFlag)
 		{
-			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x,"y", gameObject.transform.localRotation.y ,"z", rotationDegree_OnClick, "time", time,"easeType",iTween.EaseType.linear));	
+			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x,"y", gameObject.transform.localRotation.eulerAngles.y ,"z", rotationDegree_OnClick, "time", time,"easeType",iTween.EaseType.linear));	
 		}
 	}
 	
@@ -141,6 +141,7 @@ public class BonePartsPicker: MonoBehaviour
 					// Blocks further drag handling until the tray tween calls EnableDrag, so one
 					// drop counts once.
 					isDragging = true;
+					isCollided = false;
 					bonesPicked ++;
 					Debug.Log("colliding" + bonesPicked);
 

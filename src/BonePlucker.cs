@@ -189,8 +189,10 @@ public class BonePlucker : MonoBehaviour
 			if (gameObject.GetComponent<BoxCollider> ().bounds.Intersects (BoneAngel.GetComponent<BoxCollider> ().bounds) && BoneAngel.GetComponent<BoxCollider> ().enabled == true) {
 				
 					BoneAngel.GetComponent<AudioSource>().enabled = true;
+					BoneAngel.GetComponent<BoxCollider> ().enabled = false;
 					BonePoint4.SetActive (false);
 					IsDone = true;
+					isDragging = true;
 					gameObject.transform.position = new Vector3 (-1.37f, 0.83f);
 					// A zero-time tween sets scale at once, before the 1 second move and rotation.
 					iTween.ScaleTo (gameObject, iTween.Hash ("x", 0.8f, "y", 0.8f, "time", 0f, "easetype", iTween.EaseType.linear));

@@ -198,7 +198,7 @@ public class HeartReplaceScene : MonoBehaviour
 		brownVPointer.SetActive(false);
 
 
-		IceBox.SetActive(false);
+		IceBox.SetActive(true);
 		IceBox.GetComponent <moveTo>().enabled = false;
 
 		newHeart.GetComponent <ScaleUpDown>().enabled = false;

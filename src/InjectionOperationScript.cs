@@ -21,10 +21,12 @@ public class InjectionOperationScript : MonoBehaviour {
 	{		
 	}
 	/// <summary>
-	/// Unlike the other tools, a press is not gated by IsDone, so it always resets the drag state.
+	/// A press after the injection has registered is ignored, so it cannot be undone or repeated.
 	/// </summary>
 	void OnMouseDown()
 	{
+		if (IsDone)
+			return;
 		StarParticles.SetActive (false);
 		
 		InjectionPoint.SetActive (true);

@@ -46,6 +46,11 @@ public class StainsCreamDMC : MonoBehaviour
     }
     void OnMouseDown()
     {
+        // While the tool is parked at a wound or leaving, a press must not move startPosition.
+        if (isDragging)
+        {
+            return;
+        }
         gameObject.GetComponent<AudioSource>().Play();
         startPosition = gameObject.transform.position;
 
@@ -64,12 +69,12 @@ public class StainsCreamDMC : MonoBehaviour
         }
         else
         {
-            // The tool is enlarged to 1.2 while held; OnMouseUp resets it to 1.
+            // The tool is enlarged to 1.2 while held; OnMouseUp or CallTargetFunction resets it to 1.
             gameObject.transform.localScale = new Vector3(1.2f, 1.2f);
         }
 
         if (rotateFlag)
-            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
     }
     void OnMouseUp()
     {
@@ -139,19 +144,21 @@ public class StainsCreamDMC : MonoBehaviour
                     {
                         StartCoroutine(MoveLazerOut());
                     }
+                    break;
                 }
             }
         }
     }
 
     /// <summary>
-    /// Unlocks dragging, hides the drop and returns the tool to where the grab started.
+    /// Unlocks dragging, hides the drop and returns the tool to where the grab started, at its rest size.
     /// </summary>
     public void CallTargetFunction()
     {
         isDragging = false;
         StuntScene_Objects.Drop.SetActive(false);
         gameObject.transform.position = startPosition;
+        gameObject.transform.localScale = new Vector3(1, 1);
         Stains[woundNumber].GetComponent<ScaleUpDown>().enabled = true;
     }
     IEnumerator MoveLazerOut()

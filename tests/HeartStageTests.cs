@@ -272,7 +272,7 @@ public class HeartStageTests
         Assert.True(s.gpTools[2].activeSelf);
 
         Drag(s.newHeart, s.brownVPointer);
-        Assert.False(s.IceBox.activeSelf);
+        Assert.True(s.IceBox.activeSelf);
         Assert.True(s.newHeart.GetComponent<Animator>().enabled);
         Assert.False(beep.isPlaying);
         Engine.Run(1.1f);
