@@ -136,9 +136,9 @@ public class CheckUpScene : MonoBehaviour
 		GameManager.Instance.LevelId = 1;
 		GameManager.Instance.ToolCounter = 0;
 		// Only raises the saved level to 2, never lowers a higher saved level.
-		int StageSelected = PlayerPrefs.GetInt("GameLevel");
+		int GameLevel = PlayerPrefs.GetInt("GameLevel");
 		
-		if(StageSelected < 2)
+		if(GameLevel < 2)
 		{
 			PlayerPrefs.SetInt("GameLevel",2);
 		}

@@ -18,8 +18,8 @@ public class OperationMain : MonoBehaviour {
 		// value.
 		GameManager.Instance.LevelId=10;
 		// GetInt returns 0 when the key is absent, so a fresh save also unlocks up to 11.
-		int LevelID = PlayerPrefs.GetInt ("GameLevel");
-		if(LevelID < 11)
+		int GameLevel = PlayerPrefs.GetInt ("GameLevel");
+		if(GameLevel < 11)
 		{
 			PlayerPrefs.SetInt ("GameLevel",11);
 		}

@@ -140,8 +140,8 @@ public class SkinCuttingScene : MonoBehaviour
         GameManager.Instance.ToolCounter = 0;
         // GameLevel only ever rises here. Replaying this stage leaves a higher saved level
         // unchanged.
-        int temp = PlayerPrefs.GetInt("GameLevel");
-        if (temp < 3)
+        int GameLevel = PlayerPrefs.GetInt("GameLevel");
+        if (GameLevel < 3)
         {
             PlayerPrefs.SetInt("GameLevel", 3);
         }

@@ -163,8 +163,8 @@ public class SkinJoiningScene : MonoBehaviour
         GameManager.Instance.LevelId = 4;
         GameManager.Instance.ToolCounter = 0;
         // GameLevel is only raised to 5 here, never lowered.
-        int temp = PlayerPrefs.GetInt("GameLevel");
-        if (temp < 5)
+        int GameLevel = PlayerPrefs.GetInt("GameLevel");
+        if (GameLevel < 5)
         {
             PlayerPrefs.SetInt("GameLevel", 5);
         }
