@@ -194,7 +194,7 @@ public class LevelSelection : MonoBehaviour {
 	public void onLevel8Click()
 	{	DMAD.Instance.LogScreen ("Level-8 Selected");
 		GameManager.Instance.isDental = true;
-		Application.LoadLevel("FootCheckUpScene");;	
+		Application.LoadLevel("FootCheckUpScene");	
 	}
 
 	public void onLevel9Click()

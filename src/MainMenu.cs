@@ -25,7 +25,6 @@ public class MainMenu : MonoBehaviour {
 
 	public void onPlayClick()
 	{
-		int  GameLevel = PlayerPrefs.GetInt ("GameLevel");
 		Application.LoadLevel("LevelSelection");
 	}
 
