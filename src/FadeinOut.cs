@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class FadeinOut : MonoBehaviour {
 
-	private bool isFadeOut;
-	private bool isFadein = true;
+	private bool isFadein;
+	private bool isFadeOut = true;
 	// Use this for initialization
 	void Start () 
 	{
@@ -17,25 +17,25 @@ public class FadeinOut : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// isFadein lowers alpha (the names are swapped relative to the effect); exactly one of the
-		// two flags is true at a time.
-		if( isFadein)
+		// isFadeOut lowers alpha and isFadein raises it; exactly one of the two flags is true at a
+		// time.
+		if( isFadeOut)
 		{
 			gameObject.GetComponent<tk2dSprite>().color = new Color(1f,1f,1f, gameObject.GetComponent<tk2dSprite>().color.a - 0.01f);
 			// Thresholds at 0.01 and 0.99 flip direction before alpha leaves the 0..1 range.
 			if( gameObject.GetComponent<tk2dSprite>().color.a < 0.01)
 			{
-				isFadein =false;
-				isFadeOut =true;
+				isFadeOut =false;
+				isFadein =true;
 			}
 		}
-		if( isFadeOut)
+		if( isFadein)
 		{
 			gameObject.GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,gameObject.GetComponent<tk2dSprite>().color.a + 0.01f);
 			if( gameObject.GetComponent<tk2dSprite>().color.a > 0.99)
 			{
-				isFadein =true;
-				isFadeOut =false;
+				isFadeOut =true;
+				isFadein =false;
 			}
 		}
 	
