@@ -138,11 +138,11 @@ public class StainsCreamDMC : MonoBehaviour
 
                     Invoke("CallTargetFunction", 2.2f);
 
-                    // On the fourth hit MoveLazerOut waits 3 s, longer than the 2.2 s unlock, then
+                    // On the fourth hit MoveCreamOut waits 3 s, longer than the 2.2 s unlock, then
                     // locks the tool again and sends it out.
                     if (BumpsCount >= 4)
                     {
-                        StartCoroutine(MoveLazerOut());
+                        StartCoroutine(MoveCreamOut());
                     }
                     break;
                 }
@@ -161,7 +161,7 @@ public class StainsCreamDMC : MonoBehaviour
         gameObject.transform.localScale = new Vector3(1, 1);
         Stains[woundNumber].GetComponent<ScaleUpDown>().enabled = true;
     }
-    IEnumerator MoveLazerOut()
+    IEnumerator MoveCreamOut()
     {
         // The 3 s wait lets the final application's 2.2 s callback run first, so its unlock cannot
         // undo the lock set here.
