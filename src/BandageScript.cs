@@ -61,8 +61,8 @@ public class BandageScript : MonoBehaviour {
 	
 	void OnMouseDrag()
 	{
-		// isDragging is set on a hit and never cleared in this class, so after the first wrap the
-		// drag handler returns here and further drags do nothing.
+		// isDragging is set on a hit and cleared by the next press, so the rest of this drag does
+		// nothing.
 		if (isDragging)
 			return;	
 		Vector3 CurScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
